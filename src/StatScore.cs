@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+using UnityEngine;
+using System;
+
+[System.Serializable]
+public class StatScore : MonoBehaviour {
+	public TextMesh Score;
+	public TextMesh MyScore;
+	public TextMesh HightScore;
+	public virtual void OnEnable (){
+		// Copies the live score text, so Score must already show the final value when this panel
+		// is enabled.
+		MyScore.text=Score.text;
+		HightScore.text=Convert.ToInt32(PlayerPrefs.GetInt("HightScore",0)).ToString();
+	}
+}

@@ -1,0 +1,42 @@
+#pragma warning disable 1591
+
+using UnityEngine;
+using System;
+using System.Collections;
+
+[System.Serializable]
+public class Store_btn : MonoBehaviour {
+	public AudioClip Sound;
+	public GameObject Store;
+	public GameObject[] ActivatingObj;
+	private bool Hited = false;
+	private AudioSource MyAudio;
+	public float Wait=Convert.ToSingle(1);
+	public string Message;
+	public bool Stat;
+	public bool FromStore;
+	public bool Refresh=true;
+	public GameObject CoinsToRefresh;
+	public virtual void Start (){
+		MyAudio = GetComponent<AudioSource>();
+	}
+	public virtual IEnumerator Clicked (){
+		// Hited is never set here, so taps during the wait can start a second run.
+		if(!Hited){
+			MyAudio.PlayOneShot(Sound,Convert.ToSingle(0.7));
+			Store.SendMessage("SetAxis","x");
+			// The axis is set to x before the message is sent.
+			Store.SendMessage(Message,0);
+			yield return new WaitForSeconds(Convert.ToSingle(Wait));
+			for (int n=0;n<ActivatingObj.Length;n++){
+				ActivatingObj[n].active=Stat;
+			}
+			if(Refresh)CoinsToRefresh.SendMessage("Refresh");
+			// Coming from the store, the first object ends in the opposite state to the rest.
+			if(this.FromStore)ActivatingObj[0].active=!Stat;
+		}
+	}
+	public virtual void SetFromStore (bool MyStat  ){
+		FromStore=MyStat;
+	}
+}
