@@ -51,6 +51,10 @@ public class Ball : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Start()
 	{
+		Tr = GetComponent<TrailRenderer>();
+		Mr = GetComponent<MeshRenderer>();
+		Rb = GetComponent<Rigidbody>();
+		Hj = GetComponent<HingeJoint>();
 		for (; ; )
 		{
 			Tr.enabled = true;
@@ -132,6 +136,7 @@ public class Ball : MonoBehaviour
 
 	public virtual void Begin()
 	{
+		ExtraBalls = PlayerPrefs.GetInt("ExtraBalls", 0);
 		Mr.enabled = true;
 		Push(ExtraBalls);
 	}
@@ -166,5 +171,6 @@ public class Ball : MonoBehaviour
 	public virtual void Main()
 	{
 		InvokeRepeating("CheckPos", 2, 1);
+		Invoke("Begin", 0.5f);
 	}
 }

@@ -64,8 +64,13 @@ public class BgScroll : MonoBehaviour
 		MyMat.SetTextureOffset("_MainTex", new Vector2(OffsetX, Offset));
 	}
 
-	public virtual void ScrollTime(Vector2 V)
+	public virtual System.Collections.IEnumerator ScrollTime(Vector2 V)
 	{
+		ScrollingTime = V.x;
+		ScrollSpeed = V.y;
+		Playing = true;
+		yield return new UnityEngine.WaitForSeconds(ScrollingTime);
+		Playing = false;
 	}
 
 	public virtual void SetFlashTime(float MyFlashTime)
