@@ -44,9 +44,10 @@ public class Host
                 break;
             case "hit":
             case "touch":
-                var a = command == "hit" ? GameObject.Find("ModelBall(Clone)") : GameObject.Find(words[1]);
-                var b = GameObject.Find(command == "hit" ? name : words.Length > 2 ? words[2] : "");
-                if (a == null || b == null) return "no active object " + (a == null ? command == "hit" ? "ball" : words[1] : name) + "\n";
+                var names = command == "hit" ? new[] { "ModelBall(Clone)", name } : words.Skip(1).Append("").Append("").ToArray();
+                var a = GameObject.Find(names[0]);
+                var b = GameObject.Find(names[1] ?? "");
+                if (a == null || b == null) return "no active object " + (a == null ? names[0] : names[1]) + "\n";
                 Contact(a, b);
                 Contact(b, a);
                 break;

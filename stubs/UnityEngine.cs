@@ -164,7 +164,9 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
 
         public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+            string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", Tidy(x), Tidy(y), Tidy(z));
+
+        static float Tidy(float f) => (float)Math.Round(f, 2) + 0f;
     }
 
     public struct Quaternion
