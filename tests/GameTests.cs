@@ -43,9 +43,14 @@ public class GameTests
         Assert.DoesNotContain("BallsText", output);
         Assert.NotNull(GameObject.Find("ModelBall(Clone)"));
         Assert.Equal(3, PlayerPrefs.GetInt("Plays"));
-        Run("wait 2");
+        var scrolled = Get<Renderer>("Bg").material.mainTextureOffset.y;
+        Run("wait 1");
+        Assert.True(Get<Renderer>("Bg").material.mainTextureOffset.y < scrolled);
+        Run("wait 1");
+        scrolled = Get<Renderer>("Bg").material.mainTextureOffset.y;
         Assert.Null(GameObject.Find("MainMenu"));
         Assert.Null(GameObject.Find("Store"));
+        Assert.Equal(scrolled, Get<Renderer>("Bg").material.mainTextureOffset.y);
     }
 
     [Fact]
@@ -82,7 +87,9 @@ public class GameTests
         Assert.Equal("ArrowOff", Mat("Arrow1"));
         Assert.Equal("BoxSpiky", Mat("Box"));
         Assert.NotNull(GameObject.Find("Spikes"));
-        Assert.DoesNotContain("Bonus", Run("hit Box", "wait 2"));
+        var output = Run("hit Box", "wait 2");
+        Assert.DoesNotContain("Bonus", output);
+        Assert.DoesNotContain("sound bounce", output);
     }
 
     [Fact]
@@ -391,7 +398,7 @@ public class GameTests
         Assert.Equal(seen.Count, seen.Distinct().Count());
         Assert.All(seen.Take(7), n => Assert.InRange(n, 0, 9));
         Assert.All(seen.Take(17), n => Assert.InRange(n, 0, 39));
-        Assert.Contains(seen.Skip(7), n => n >= 10);
+        Assert.InRange(seen[7], 10, 39);
         Assert.Contains(seen.Skip(17), n => n >= 40);
         Assert.Equal("9", Get<TextMesh>("BallsText").text);
     }
