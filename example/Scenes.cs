@@ -1,5 +1,7 @@
 // The game's two scenes, built in code as the Unity player builds them from its scene files, in their
 // plainest working form. Art is blank: materials, textures and clips are named placeholders.
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -318,7 +320,7 @@ public static class Scenes
 
         var ballItems = new[] { ("Ball1", 0), ("Ball2", 50), ("pol1", 100) };
         var bgItems = new[] { ("Bg1", 0), ("Bg2", 50) };
-        var items = new System.Collections.Generic.Dictionary<string, GameObject>();
+        var items = new Dictionary<string, GameObject>();
         foreach (var (list, isBackground) in new[] { (ballItems, false), (bgItems, true) })
             foreach (var (name, price) in list)
             {
@@ -351,8 +353,7 @@ public static class Scenes
             }
         foreach (var (list, _) in new[] { (ballItems, false), (bgItems, true) })
             foreach (var (name, _) in list)
-                items[name].GetComponent<Store_Item>().OtherItems = System.Linq.Enumerable.ToArray(
-                    System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(list, o => o.Item1 != name), o => items[o.Item1]));
+                items[name].GetComponent<Store_Item>().OtherItems = list.Where(o => o.Item1 != name).Select(o => items[o.Item1]).ToArray();
         firstVisit.OrignalBall = items["Ball1"];
         firstVisit.OrignalBg = items["Bg1"];
 

@@ -75,9 +75,11 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null);
 
-        public void SendMessage(string methodName, object value) =>
-            SendMessage(methodName, value is SendMessageOptions o ? null : value,
-                value is SendMessageOptions options ? options : SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, object value)
+        {
+            if (value is SendMessageOptions options) SendMessage(methodName, null, options);
+            else SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) =>
             PlayerLoop.Send(this, methodName, value, options);
