@@ -332,7 +332,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        public Vector3 origin;
     }
 
     public struct RaycastHit
@@ -376,7 +376,7 @@ namespace UnityEngine
 
         /// <summary>Orthographic: screen (0,0) is the camera's position and a screen unit is a world unit.</summary>
         public Ray ScreenPointToRay(Vector3 position) =>
-            new Ray { origin = transform.position + new Vector3(position.x, position.y, 0), direction = new Vector3(0, 0, 1) };
+            new Ray { origin = transform.position + new Vector3(position.x, position.y, 0) };
     }
 
     public struct Touch
@@ -474,8 +474,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine, invoke and tween, and starts time again from zero.</summary>
         public static void Reset()
         {
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingStarts.Clear(); destroyQueue.Clear();
-            iTween.tweens.Clear();
+            ForgetScene();
             Log.Clear();
             frames = 0;
             requestedScene = null;
@@ -485,12 +484,17 @@ namespace UnityEngine
             LeaderBoardService.scores.Clear();
         }
 
+        static void ForgetScene()
+        {
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingStarts.Clear(); destroyQueue.Clear();
+            iTween.tweens.Clear();
+        }
+
         /// <summary>Destroys the scene's objects and builds the named scene.</summary>
         public static void LoadScene(string name)
         {
             foreach (var g in objects.Where(g => g.inScene && g.transform.parent == null).ToList()) DestroyNow(g);
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingStarts.Clear(); destroyQueue.Clear();
-            iTween.tweens.Clear();
+            ForgetScene();
             building = true;
             Write("scene " + name);
             try { scenes[name](); }
