@@ -173,7 +173,7 @@ public class CameraTarget : MonoBehaviour
 		ContainerPos.x = ContainerPos.x - 10;
 		BonusContainer.transform.position = ContainerPos;
 		Score.active = false;
-		ShowRate(RateTimes);
+		ShowRate(PlayerPrefs.GetInt("Rate", 0));
 		// Saves the final score from the displayed text.
 		PlayerPrefs.SetInt("LastScore", UnityBuiltins.parseInt(ScoreInt.text));
 		if (Ads > 0)

@@ -310,13 +310,17 @@ public class GameTests
     {
         foreach (var answer in new[] { "RateSure", "RateNo", "RateNotNow" })
         {
-            Start(("Rate", 15));
+            Start(("Rate", 15), ("Coins", 20));
             GameOver();
             Assert.True(GameObject.Find("Rate").activeInHierarchy);
             var output = Run("tap " + answer, "wait 1.6");
             Assert.Equal(answer == "RateSure", output.Contains("open URL market://details"));
             Assert.Equal(-1, PlayerPrefs.GetInt("Rate"));
             Assert.NotEqual(0, GameObject.Find("Rate").transform.position.x);
+            Run("tap AddBall", "wait 3");
+            LoseBall(); LoseBall(); LoseBall();
+            Assert.True(GameObject.Find("GUI_ExtraBall").activeInHierarchy);
+            Assert.Equal(-1, PlayerPrefs.GetInt("Rate"));
             Run("tap Restart", "wait 1.1");
             GameOver();
             Assert.Null(GameObject.Find("Rate"));
