@@ -529,8 +529,7 @@ namespace UnityEngine
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (!i.owner.gameObject.running || Time.time < i.due - 0.001f || !invokes.Contains(i)) continue;
                 if (i.repeat < 0) invokes.Remove(i); else i.due += i.repeat;
-                var method = i.owner.GetType().GetMethod(i.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                if (method != null) Invoke(i.owner, method, null);
+                Call(i.owner, i.method);
             }
             foreach (var co in coroutines.ToList())
             {
