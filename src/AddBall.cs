@@ -61,7 +61,7 @@ public class AddBall : MonoBehaviour
 				gameObject.GetComponent<Renderer>().material = DisabledMat;
 			}
 		}
-		else if (Count < 3)
+		else if (Count < 3 && Hited == false)
 		{
 			GetCoins.SendMessage("Clicked");
 		}

@@ -47,7 +47,7 @@ public class Ball : MonoBehaviour
 
 	/// <summary>
 	/// Every quarter second this re-enables the trail, cuts any trail time above 0.05 to one
-	/// percent of itself, and records a reference position one unit above the ball.
+	/// percent of itself, and records the ball's position for CheckPos.
 	/// </summary>
 	public virtual System.Collections.IEnumerator Start()
 	{
@@ -63,7 +63,7 @@ public class Ball : MonoBehaviour
 			{
 				Tr.time *= 0.01f;
 			}
-			LastPos = transform.position + new Vector3(0, 1, 0);
+			LastPos = transform.position;
 		}
 	}
 

@@ -122,9 +122,16 @@ public class CameraTarget : MonoBehaviour
 		gameObject.transform.position = TargetPos;
 		Bg.SendMessage("ScrollTime", new Vector2(3, -0.1f));
 		LastLevel = Levels[R];
+		// Once every index in range has been played, the picks start over with only the current
+		// level taken, so the loop below always finds a free index.
+		if (LevelsPos >= R2 - R1)
+		{
+			System.Array.Clear(Picks, 0, Picks.Length);
+			Picks[0] = R;
+			LevelsPos = 1;
+		}
 		R = Random.Range(R1, R2);
-		// Repeats until CheckPick reports a free index, which would loop forever if every index in
-		// range were taken.
+		// Repeats until CheckPick reports a free index.
 		while (CheckPick(R) == Taken)
 		{
 			R = Random.Range(R1, R2);

@@ -7,6 +7,7 @@ public class Clignote : MonoBehaviour
 {
     public bool Clignot;
     private float Value;
+    private Coroutine Loop;
 
     public Clignote()
     {
@@ -16,7 +17,7 @@ public class Clignote : MonoBehaviour
 
     public virtual void Start()
     {
-        StartCoroutine(Clignoter());
+        Loop = StartCoroutine(Clignoter());
     }
 
     public virtual void Update()
@@ -40,7 +41,8 @@ public class Clignote : MonoBehaviour
 
     public virtual IEnumerator Activated()
     {
-        // Clearing the flag lets the running loop exit after its current wait.
+        // The running loop is stopped, so only the one started below blinks.
+        StopCoroutine(Loop);
         Clignot = false;
         iTween.FadeTo(gameObject, iTween.Hash("alpha", 1f, "time", 0.3f + Value));
         yield return new WaitForSeconds(1);
@@ -48,6 +50,6 @@ public class Clignote : MonoBehaviour
         // with 0.8 s fades.
         Value = Value + 0.1f;
         Clignot = true;
-        StartCoroutine(Clignoter());
+        Loop = StartCoroutine(Clignoter());
     }
 }

@@ -39,8 +39,8 @@ public class Coin : MonoBehaviour
     public virtual void AddCoin()
     {
         // "Coins" is the balance shown; "TotalCoins" counts every coin ever collected and only
-        // rises here.
-        CoinsValue++;
+        // rises here. The balance is read again, as other coins and purchases change it.
+        CoinsValue = PlayerPrefs.GetInt("Coins", 0) + 1;
         PlayerPrefs.SetInt("Coins", CoinsValue);
         PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins", 0) + 1);
         tm.text = CoinsValue.ToString();

@@ -98,6 +98,12 @@ public class Movements : MonoBehaviour
         {
             Value = -Distance;
         }
+        // Circular objects turn back around Axe, undoing In's rotation.
+        if (Circular)
+        {
+            RotateBy(Value);
+            return;
+        }
         iTween.MoveBy(gameObject, iTween.Hash(Axe, Value, "easeType", EaseType, "time", Duration, "loopType", LoopType));
         StartCoroutine(DestroyMef());
     }

@@ -12,8 +12,9 @@ public class Mover : MonoBehaviour
 
     public Mover()
     {
-        ScalyUp = new Vector3(0.25f, 0.25f, 0.25f);
-        ScalyDown = new Vector3(-0.25f, -0.25f, -0.25f);
+        // ScaleBy multiplies the scale, so ScalyDown undoes ScalyUp.
+        ScalyUp = new Vector3(1.25f, 1.25f, 1.25f);
+        ScalyDown = new Vector3(0.8f, 0.8f, 0.8f);
         BackTime = 0.5f;
     }
 

@@ -21,8 +21,9 @@ public class Store_btn : MonoBehaviour {
 		MyAudio = GetComponent<AudioSource>();
 	}
 	public virtual IEnumerator Clicked (){
-		// Hited is never set here, so taps during the wait can start a second run.
+		// Hited keeps taps during the wait from starting a second run.
 		if(!Hited){
+			Hited=true;
 			MyAudio.PlayOneShot(Sound,Convert.ToSingle(0.7));
 			Store.SendMessage("SetAxis","x");
 			// The axis is set to x before the message is sent.
@@ -34,7 +35,12 @@ public class Store_btn : MonoBehaviour {
 			if(Refresh)CoinsToRefresh.SendMessage("Refresh");
 			// Coming from the store, the first object ends in the opposite state to the rest.
 			if(this.FromStore)ActivatingObj[0].active=!Stat;
+			Hited=false;
 		}
+	}
+	public virtual void OnDisable (){
+		// Hiding the button stops its run, so it takes taps again when shown.
+		Hited=false;
 	}
 	public virtual void SetFromStore (bool MyStat  ){
 		FromStore=MyStat;

@@ -108,6 +108,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => routine.done = true;
         public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             PlayerLoop.AddInvoke(this, methodName, time, repeatRate);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -156,6 +157,10 @@ public class GameTests
         Assert.Contains("Coins: 5", Run("tap", "wait 1", "hit Coin"));
         Assert.Equal(5, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(10, PlayerPrefs.GetInt("TotalCoins"));
+        Start(("Coins", 14));
+        GameOver();
+        Run("tap AddBall", "wait 3", "tap", "wait 1", "hit Coin");
+        Assert.Equal(5, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]
@@ -394,12 +399,17 @@ public class GameTests
         Random.InitState(1);
         Play();
         var seen = new List<int> { 0 };
-        for (var i = 0; i < 20; i++)
+        var passing = Task.Run(() =>
         {
-            PassLevel();
-            seen.Add(int.Parse(Level().name.Substring(5)));
-        }
-        Assert.Equal(seen.Count, seen.Distinct().Count());
+            for (var i = 0; i < 50; i++)
+            {
+                PassLevel();
+                seen.Add(int.Parse(Level().name.Substring(5)));
+            }
+        });
+        Assert.True(passing.Wait(60000), "the game froze picking a level");
+        Assert.Equal(50, seen.Take(50).Distinct().Count());
+        Assert.NotEqual(seen[49], seen[50]);
         Assert.All(seen.Take(7), n => Assert.InRange(n, 0, 9));
         Assert.All(seen.Take(17), n => Assert.InRange(n, 0, 39));
         Assert.InRange(seen[7], 10, 39);
