@@ -393,7 +393,7 @@ public class GameTests
     }
 
     [Fact]
-    public void LevelsNeverRepeatAndTheRangeWidens()
+    public async Task LevelsNeverRepeatAndTheRangeWidens()
     {
         Start();
         Random.InitState(1);
@@ -407,7 +407,7 @@ public class GameTests
                 seen.Add(int.Parse(Level().name.Substring(5)));
             }
         });
-        Assert.True(passing.Wait(60000), "the game froze picking a level");
+        Assert.True(await Task.WhenAny(passing, Task.Delay(60000)) == passing, "the game froze picking a level");
         Assert.Equal(50, seen.Take(50).Distinct().Count());
         Assert.NotEqual(seen[49], seen[50]);
         Assert.All(seen.Take(7), n => Assert.InRange(n, 0, 9));
