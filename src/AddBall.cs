@@ -29,7 +29,7 @@ public class AddBall : MonoBehaviour
 
 	public virtual void Start()
 	{
-		MyAudio = (AudioSource)GetComponent(typeof(AudioSource));
+		MyAudio = GetComponent<AudioSource>();
 	}
 
 	/// <summary>

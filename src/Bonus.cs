@@ -29,10 +29,10 @@ public class Bonus : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Tm = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		Tm2 = (TextMesh)BallsLeft.GetComponent(typeof(TextMesh));
+		Tm = gameObject.GetComponent<TextMesh>();
+		Tm2 = BallsLeft.GetComponent<TextMesh>();
 		IconePos = Icone.transform.position.x;
-		MyAudio = (AudioSource)GetComponent(typeof(AudioSource));
+		MyAudio = GetComponent<AudioSource>();
 	}
 
 	public virtual void Up(int Value)

@@ -49,7 +49,7 @@ public class Bound : MonoBehaviour
 	{
 		Bonus = GameObject.Find("Bonus");
 		SpikesOriginalScale = Spikes.transform.localScale;
-		MyAudio = (AudioSource)GetComponent(typeof(AudioSource));
+		MyAudio = GetComponent<AudioSource>();
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ public class Box : MonoBehaviour
 
 	public virtual void Start()
 	{
-		MyAudio = (AudioSource)GetComponent(typeof(AudioSource));
+		MyAudio = GetComponent<AudioSource>();
 	}
 
 	/// <summary>

@@ -93,7 +93,7 @@ public class CameraTarget : MonoBehaviour
 		StartPos = gameObject.transform.position.y;
 		RateTimes = PlayerPrefs.GetInt("Rate", 0);
 		Ads = 0;
-		ScoreInt = (TextMesh)Score.GetComponent(typeof(TextMesh));
+		ScoreInt = Score.GetComponent<TextMesh>();
 	}
 
 	public virtual System.Collections.IEnumerator Restart()
@@ -215,7 +215,7 @@ public class CameraTarget : MonoBehaviour
 		PlayerPrefs.SetInt("ExtraBalls", 0);
 		Scores_Text.active = true;
 		Bonus = GameObject.Find("Bonus");
-		Tm = (TextMesh)Bonus.GetComponent(typeof(TextMesh));
+		Tm = Bonus.GetComponent<TextMesh>();
 		FireBall_ui.SendMessage("Show", true);
 	}
 

@@ -13,18 +13,18 @@ public class Score : MonoBehaviour {
 	private GameObject NewFx;
 	private float Dis=1.2f;
 	public virtual void Start (){
-		tm = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
-		HightScore = System.Convert.ToInt32(PlayerPrefs.GetInt("HightScore",0));
+		tm = gameObject.GetComponent<TextMesh>();
+		HightScore = PlayerPrefs.GetInt("HightScore",0);
 	}
 	public virtual void Restart(){
 		score = 0;
-		tm.text = (score).ToString();
+		tm.text = score.ToString();
 	}
 	public virtual void up( int value ){
 		// Only gains above one point get a floating "+N" popup.
 		if (value > 1)ScoreFX(value);
 		score += value;
-		tm.text = (score).ToString();
+		tm.text = score.ToString();
 		// The best score is written to PlayerPrefs only; HightScore in memory is never updated
 		// here, so every later point above the loaded best rewrites the key.
 		if(score>HightScore)HightScoreSubmite(score);
@@ -38,7 +38,7 @@ public class Score : MonoBehaviour {
 		if (score>9 && score <99)Dis=1.6f;
 		else if (score>99 && score <999)Dis=2;
 		NewFx = (GameObject)Object.Instantiate(Fx_Score,new Vector3(gameObject.transform.position.x-Dis,gameObject.transform.position.y,gameObject.transform.position.z),Fx_Score.transform.rotation);
-		Fx_Score_tm = (TextMesh)NewFx.GetComponent(typeof(TextMesh));
+		Fx_Score_tm = NewFx.GetComponent<TextMesh>();
 		Fx_Score_tm.text = RuntimeServices.op_Addition("+",value.ToString());
 	}
 }

@@ -19,8 +19,7 @@ public class ScoreSubmit : MonoBehaviour
 	{
 		// The displayed text is the only source of the score, so it must hold a plain integer for
 		// parseInt.
-		string Score = MyScore.text.ToString();
-		MyObject.SendMessage("SubmitScore", UnityBuiltins.parseInt(Score));
+		MyObject.SendMessage("SubmitScore", UnityBuiltins.parseInt(MyScore.text));
 		yield return new UnityEngine.WaitForSeconds(1);
 		MyObject.SendMessage("ShowLeaderBoard");
 	}

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 using System.Collections;
 
 [System.Serializable]
@@ -18,7 +17,7 @@ public class SoundOnOff : MonoBehaviour {
 	public bool isVibreur;
 	public virtual void Start (){
 		// Missing key defaults to 1, so sound and vibration start on.
-		Stat = Convert.ToInt32(PlayerPrefs.GetInt(PrefName,1));
+		Stat = PlayerPrefs.GetInt(PrefName,1);
 		Check();
 	}
 	public virtual void Check (){
@@ -29,11 +28,11 @@ public class SoundOnOff : MonoBehaviour {
 			gameObject.GetComponent<Renderer>().material = Mat1;
 		// One script serves two toggles: isVibreur routes to the camera's vibration, otherwise to
 		// the global listener volume.
-		if(isVibreur)MyCamera.SendMessage("SetVibration",true);else AudioListener.volume = Convert.ToSingle(1);
+		if(isVibreur)MyCamera.SendMessage("SetVibration",true);else AudioListener.volume = 1;
 		}  else {
 			Icone.GetComponent<Renderer>().material.SetTexture( "_MainTex", Texture3 );
 			gameObject.GetComponent<Renderer>().material = Mat3; 
-			if(isVibreur)MyCamera.SendMessage("SetVibration",false);else AudioListener.volume = Convert.ToSingle(0);
+			if(isVibreur)MyCamera.SendMessage("SetVibration",false);else AudioListener.volume = 0;
 		} 
 	}
 	public virtual IEnumerator Clicked (){
@@ -41,7 +40,7 @@ public class SoundOnOff : MonoBehaviour {
 		if(!Hited){
 			Hited = true;
 			if (Stat != 0){		
-				if(isVibreur)MyCamera.SendMessage("SetVibration",false);else AudioListener.volume = Convert.ToSingle(0);
+				if(isVibreur)MyCamera.SendMessage("SetVibration",false);else AudioListener.volume = 0;
 				Stat = 0;
 				PlayerPrefs.SetInt(PrefName,Stat);
 				Icone.GetComponent<Renderer>().material.SetTexture( "_MainTex", Texture3 );
@@ -50,14 +49,14 @@ public class SoundOnOff : MonoBehaviour {
 			}
 			else if (Stat == 0)  {
 				// Turning vibration back on also shakes the camera.
-				if(isVibreur){MyCamera.SendMessage("SetVibration",true);MyCamera.SendMessage("Shake");}else AudioListener.volume = Convert.ToSingle(1);
+				if(isVibreur){MyCamera.SendMessage("SetVibration",true);MyCamera.SendMessage("Shake");}else AudioListener.volume = 1;
 				Stat = 1;
 				PlayerPrefs.SetInt(PrefName,Stat);
 				Icone.GetComponent<Renderer>().material.SetTexture( "_MainTex", Texture1 );
 				gameObject.GetComponent<Renderer>().material = Mat1;
 				} 
 	
-			yield return new WaitForSeconds(Convert.ToSingle(1));
+			yield return new WaitForSeconds(1);
 			Hited = false;
 		}
 	}

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class StatScore : MonoBehaviour {
@@ -12,6 +11,6 @@ public class StatScore : MonoBehaviour {
 		// Copies the live score text, so Score must already show the final value when this panel
 		// is enabled.
 		MyScore.text=Score.text;
-		HightScore.text=Convert.ToInt32(PlayerPrefs.GetInt("HightScore",0)).ToString();
+		HightScore.text=PlayerPrefs.GetInt("HightScore",0).ToString();
 	}
 }

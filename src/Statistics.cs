@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class Statistics : MonoBehaviour {
@@ -13,11 +12,11 @@ public class Statistics : MonoBehaviour {
 	public TextMesh Plays;
     public virtual void Clicked() {
 		// Reads each value fresh from PlayerPrefs on every click; absent keys show 0.
-		LastScore.text=Convert.ToInt32(PlayerPrefs.GetInt("LastScore",0)).ToString();
-		BestScore.text=Convert.ToInt32(PlayerPrefs.GetInt("HightScore",0)).ToString();
-		Coins.text=Convert.ToInt32(PlayerPrefs.GetInt("Coins",0)).ToString();
-		TotalCoins.text=Convert.ToInt32(PlayerPrefs.GetInt("TotalCoins",0)).ToString();
-		Visits.text=Convert.ToInt32(PlayerPrefs.GetInt("Visits",0)).ToString();
-		Plays.text=Convert.ToInt32(PlayerPrefs.GetInt("Plays",0)).ToString();
+		LastScore.text=PlayerPrefs.GetInt("LastScore",0).ToString();
+		BestScore.text=PlayerPrefs.GetInt("HightScore",0).ToString();
+		Coins.text=PlayerPrefs.GetInt("Coins",0).ToString();
+		TotalCoins.text=PlayerPrefs.GetInt("TotalCoins",0).ToString();
+		Visits.text=PlayerPrefs.GetInt("Visits",0).ToString();
+		Plays.text=PlayerPrefs.GetInt("Plays",0).ToString();
 	}
 }

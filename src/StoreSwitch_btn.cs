@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class StoreSwitch_btn : MonoBehaviour {
@@ -24,7 +23,7 @@ public class StoreSwitch_btn : MonoBehaviour {
 	public virtual void Clicked (){
 		if(!Hited){
 			Hited=true;
-			MyAudio.PlayOneShot(Sound,Convert.ToSingle(0.7));
+			MyAudio.PlayOneShot(Sound,0.7f);
 			GetComponent<Renderer>().material = DisActivMat;
 			OtherBtn.GetComponent<Renderer>().material = ActivMat;
 			OtherBtn.SendMessage("Clickabe");

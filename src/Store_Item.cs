@@ -2,7 +2,6 @@
 
 using UnityEngine;
 using UnityScript.Lang;
-using System;
 using System.Collections;
 using Boo.Lang.Runtime;
 
@@ -35,7 +34,7 @@ public class Store_Item : MonoBehaviour {
 	public virtual void Start (){
 		MyAudio = GetComponent<AudioSource>();
 		// Stat is 0 locked, 1 unlocked, 2 selected; a missing key means locked.
-		Stat = Convert.ToInt32(PlayerPrefs.GetInt(ID,0));
+		Stat = PlayerPrefs.GetInt(ID,0);
 		Check(Stat);
 
 	}
@@ -67,15 +66,15 @@ public class Store_Item : MonoBehaviour {
 				// Only the balance key is written; TotalCoins is left unchanged.
 				PlayerPrefs.SetInt("Coins",TotalCoinsValue-PriceInt);
 				Coins.transform.parent.gameObject.SendMessage("Pop");
-				MyAudio.PlayOneShot(BuySound,Convert.ToSingle(0.7));
-				MyAudio.PlayOneShot(UnlockSound,Convert.ToSingle(0.7));
+				MyAudio.PlayOneShot(BuySound,0.7f);
+				MyAudio.PlayOneShot(UnlockSound,0.7f);
 				Unlock();
 				Select();
-				yield return new WaitForSeconds(Convert.ToSingle(1));
+				yield return new WaitForSeconds(1);
 				Hited = false;
 			}else{
 				// With too few coins, waits half a second, then opens the coin store.
-				yield return new WaitForSeconds(Convert.ToSingle(0.5));
+				yield return new WaitForSeconds(0.5f);
 				Coins_Store.SendMessage("Clicked");
 			
 			}

@@ -1,13 +1,12 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class Store_TotalCoins : MonoBehaviour {
 	public TextMesh Store_Coins;
 	public virtual void Start (  ){
 		// Shown once at start; later changes need Refresh elsewhere.
-		Store_Coins.text = Convert.ToInt32(PlayerPrefs.GetInt("Coins",0)).ToString();
+		Store_Coins.text = PlayerPrefs.GetInt("Coins",0).ToString();
 	}
 }

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 using System.Collections;
 
 [System.Serializable]
@@ -11,7 +10,7 @@ public class Store_btn : MonoBehaviour {
 	public GameObject[] ActivatingObj;
 	private bool Hited = false;
 	private AudioSource MyAudio;
-	public float Wait=Convert.ToSingle(1);
+	public float Wait=1;
 	public string Message;
 	public bool Stat;
 	public bool FromStore;
@@ -24,11 +23,11 @@ public class Store_btn : MonoBehaviour {
 		// Hited keeps taps during the wait from starting a second run.
 		if(!Hited){
 			Hited=true;
-			MyAudio.PlayOneShot(Sound,Convert.ToSingle(0.7));
+			MyAudio.PlayOneShot(Sound,0.7f);
 			Store.SendMessage("SetAxis","x");
 			// The axis is set to x before the message is sent.
 			Store.SendMessage(Message,0);
-			yield return new WaitForSeconds(Convert.ToSingle(Wait));
+			yield return new WaitForSeconds(Wait);
 			for (int n=0;n<ActivatingObj.Length;n++){
 				ActivatingObj[n].active=Stat;
 			}

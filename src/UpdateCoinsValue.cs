@@ -1,14 +1,13 @@
 #pragma warning disable 1591
 
 using UnityEngine;
-using System;
 
 [System.Serializable]
 public class UpdateCoinsValue : MonoBehaviour {
 	public TextMesh txt;
 	public virtual void Refresh (){
 		// Called on enable and by Store_btn, so the label matches the stored balance.
-		txt.text = Convert.ToInt32(PlayerPrefs.GetInt("Coins",0)).ToString();
+		txt.text = PlayerPrefs.GetInt("Coins",0).ToString();
 	}
 	public virtual void OnEnable (){
 		Refresh();

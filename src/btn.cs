@@ -2,7 +2,6 @@
 
 using UnityEngine;
 using System.Collections;
-using System;
 
 [System.Serializable]
 public class btn : MonoBehaviour {
@@ -17,9 +16,9 @@ public class btn : MonoBehaviour {
 			Hited=true;
 			// Pop is sent to this same object, so it needs a handler for Pop.
 			gameObject.SendMessage("Pop");
-			MyAudio.PlayOneShot(Sound,Convert.ToSingle(0.7));
+			MyAudio.PlayOneShot(Sound,0.7f);
 			// Ignores further taps for one second after a click.
-			yield return new WaitForSeconds(Convert.ToSingle(1));
+			yield return new WaitForSeconds(1);
 			Hited=false;
 		}
 	}
