@@ -93,7 +93,7 @@ public class Ball : MonoBehaviour
 	{
 		if (transform.position.y == LastPos.y)
 		{
-			if (!(Mathf.Abs(Rb.velocity.x) >= 0.2f))
+			if (Mathf.Abs(Rb.velocity.x) < 0.2f)
 			{
 				Hit();
 				return;

@@ -113,7 +113,6 @@ public class CameraTarget : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Next()
 	{
-		bool Taken = true;
 		LightBall(true);
 		// Reading the bonus text requires Tm, which is assigned in Play, so Play has to run first.
 		BonusValue = UnityBuiltins.parseInt(Tm.text);
@@ -132,7 +131,7 @@ public class CameraTarget : MonoBehaviour
 		}
 		R = Random.Range(R1, R2);
 		// Repeats until CheckPick reports a free index.
-		while (CheckPick(R) == Taken)
+		while (CheckPick(R))
 		{
 			R = Random.Range(R1, R2);
 		}
@@ -253,8 +252,7 @@ public class CameraTarget : MonoBehaviour
 		{
 			for (var Index = 0; Index < LevelsPos + 1; ++Index)
 			{
-				var Pick = Index;
-				if (Picks[Pick] == MyPick)
+				if (Picks[Index] == MyPick)
 				{
 					return true;
 				}

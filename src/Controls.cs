@@ -49,7 +49,6 @@ public class Controls : MonoBehaviour
                 if (Input.touchCount > 0)
                 {
                     ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
-                    hit = default(RaycastHit);
                     // Only colliders tagged "Btn" get Clicked, and Hited blocks further clicks
                     // until ReHited clears it a second later.
                     if (Physics.Raycast(ray, out hit) && (hit.collider.tag == "Btn") && !Hited)
@@ -73,21 +72,18 @@ public class Controls : MonoBehaviour
                 return;
             }
         }
-        Ray _ray;
-        RaycastHit _hit;
         // Mouse input is handled only in the Windows editor; other platforms get none.
         if (platform == RuntimePlatform.WindowsEditor)
         {
             if (CanControl)
             {
-                _ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-                _hit = default(RaycastHit);
+                ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 // The editor raycast filters by the Buttons layer mask rather than by tag.
-                if (Physics.Raycast(_ray, out _hit, float.PositiveInfinity, (int)Buttons) &&
-                    Input.GetMouseButtonDown(0) && !Hited && !Hited)
+                if (Physics.Raycast(ray, out hit, float.PositiveInfinity, (int)Buttons) &&
+                    Input.GetMouseButtonDown(0) && !Hited)
                 {
                     Hited = true;
-                    _hit.transform.gameObject.SendMessage("Clicked", 0, SendMessageOptions.DontRequireReceiver);
+                    hit.transform.gameObject.SendMessage("Clicked", 0, SendMessageOptions.DontRequireReceiver);
                     StartCoroutine(ReHited());
                 }
                 if (Input.GetMouseButtonDown(0) && isBallOk)

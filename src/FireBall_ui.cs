@@ -27,7 +27,7 @@ public class FireBall_ui : MonoBehaviour
         if (Combo < 3)
         {
             FireBallBg_ui.enabled = true;
-            er.fillAmount = 0.33333334f * Combo;
+            er.fillAmount = Combo / 3f;
             Text.text = "";
         }
         else

@@ -159,7 +159,7 @@ public class Movements : MonoBehaviour
     /// </summary>
     public virtual IEnumerator DestroyMef()
     {
-        if (!(DestroyMe <= 0))
+        if (DestroyMe > 0)
         {
             yield return new WaitForSeconds(DestroyMe);
             Destroy(gameObject);

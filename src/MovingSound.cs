@@ -29,7 +29,7 @@ public class MovingSound : MonoBehaviour
             HitPosition = coll.gameObject.transform.position.x;
             yield return new WaitForSeconds(0.1f);
             // Compares x after 0.1 s: a ball moving right plays In, otherwise Out.
-            if (!(coll.gameObject.transform.position.x <= HitPosition))
+            if (coll.gameObject.transform.position.x > HitPosition)
             {
                 MyAudio.PlayOneShot(In, 0.7f);
             }
