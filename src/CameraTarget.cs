@@ -72,7 +72,7 @@ public class CameraTarget : MonoBehaviour
 
 	private int Ads;
 
-	private TextMesh ScoreInt;
+	private TextMesh ScoreTm;
 
 	public int Combo;
 
@@ -93,7 +93,7 @@ public class CameraTarget : MonoBehaviour
 		StartPos = gameObject.transform.position.y;
 		RateTimes = PlayerPrefs.GetInt("Rate", 0);
 		Ads = 0;
-		ScoreInt = Score.GetComponent<TextMesh>();
+		ScoreTm = Score.GetComponent<TextMesh>();
 	}
 
 	public virtual System.Collections.IEnumerator Restart()
@@ -181,7 +181,7 @@ public class CameraTarget : MonoBehaviour
 		Score.active = false;
 		ShowRate(PlayerPrefs.GetInt("Rate", 0));
 		// Saves the final score from the displayed text.
-		PlayerPrefs.SetInt("LastScore", UnityBuiltins.parseInt(ScoreInt.text));
+		PlayerPrefs.SetInt("LastScore", UnityBuiltins.parseInt(ScoreTm.text));
 		if (Ads > 0)
 		{
 			MyCamera.SendMessage("ShowChartBoost");
